@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class Selection : MonoBehaviour {
 	public List<GameObject> mSelection = new List<GameObject>();
 	public Color mSelColor = new Color(1, 1, 0);
-	Color mNeutralColor = new Color(1,1,1);
+	Dictionary<GameObject, Color> mNeutralColor = new Dictionary<GameObject, Color>();
 
 	// Use this for initialization
 	void Start () {
@@ -20,25 +20,27 @@ public class Selection : MonoBehaviour {
 	{
 		foreach(GameObject go in mSelection)
 		{
-			TagObject(go,mNeutralColor);
+			TagObject(go,false);
 		}
 		mSelection.Clear();
+		mNeutralColor.Clear();
 	}
 
 	public void AddObject(GameObject go)
 	{
 		mSelection.Add(go);
-		TagObject (go, mSelColor);
+		TagObject (go, true);
 	}
 
-	void TagObject(GameObject go, Color col)
+	void TagObject(GameObject go, bool sel)
 	{
 		MeshRenderer rend = go.GetComponent<MeshRenderer>();
-		mNeutralColor = rend.material.color;
-		rend.material.color = col;
+		if(sel)
+			mNeutralColor.TryAdd(go, rend.material.color);
+		rend.material.color = sel ? mSelColor : mNeutralColor[go];
 		for(int i = 0;i<go.transform.childCount;i++)
 		{
-			TagObject(go.transform.GetChild(i).gameObject, col);
+			TagObject(go.transform.GetChild(i).gameObject, sel);
 		}
 	}
 }

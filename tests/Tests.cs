@@ -7,7 +7,7 @@ using Xunit;
 
 public class Tests {
 	static readonly Vector3 OffTheMap = new Vector3 (-1000, -1000, 0);
-	static readonly Color Yellow = new Color (1, 1, 0), Blue = new Color (0, 0, 1);
+	static readonly Color Yellow = new Color (1, 1, 0), Blue = new Color (0, 0, 1), White = new Color (1, 1, 1);
 
 	public Tests () {
 		GameObject.Scene.Clear ();
@@ -67,12 +67,13 @@ public class Tests {
 	public void SelectionTintsAndRestores () {
 		Selection selection = new GameObject ("SelectionObject").AddComponent<Selection> ();
 		GameObject go = new GameObject ("Kachel"), child = new GameObject ("Kind");
-		go.AddComponent<MeshRenderer> ().material.color = child.AddComponent<MeshRenderer> ().material.color = Blue;
+		go.AddComponent<MeshRenderer> ().material.color = Blue;
+		child.AddComponent<MeshRenderer> ();
 		go.transform.children.Add (child.transform);
 		selection.AddObject (go);
 		Assert.Equal (new[] { Yellow, Yellow }, new[] { ColorOf (go), ColorOf (child) });
 		selection.Clear ();
-		Assert.Equal (new[] { Blue, Blue }, new[] { ColorOf (go), ColorOf (child) });
+		Assert.Equal (new[] { Blue, White }, new[] { ColorOf (go), ColorOf (child) });
 		Assert.Empty (selection.mSelection);
 	}
 
