@@ -103,7 +103,7 @@ public class MapScript : MonoBehaviour {
 				int itm = GetTile(xCount, yCount);
 				if(itm >= mTiles.Length)
 					continue;
-				Object mTile = mTiles[itm].prefab as Object;
+				Object mTile = mTiles[itm].prefab;
 
 				Object.Instantiate(mTile,GetWorldPosFromTile(xCount, yCount),Quaternion.identity);
 			}
