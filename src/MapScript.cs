@@ -66,33 +66,33 @@ public class MapScript : MonoBehaviour {
 			SetTile(wand_x + 1, wand_y+nachbar+1, 1);
 		}
 
-		int buschsponnenanzahl = 5;
-		for(int i = 0;i<buschsponnenanzahl;i++)
+		int buschanzahl = 5;
+		for(int i = 0;i<buschanzahl;i++)
 		{
-			int wand_x = 1+rand.Next(5);
-			int wand_y = rand.Next(MapHeight);
-			int nachbar = GetNeighbourOffset(wand_x);
+			int busch_x = 1+rand.Next(5);
+			int busch_y = rand.Next(MapHeight);
+			int nachbar = GetNeighbourOffset(busch_x);
 
-			if(GetTile(wand_x, wand_y) == 0)
-			SetTile(wand_x, wand_y, 2);
+			if(GetTile(busch_x, busch_y) == 0)
+			SetTile(busch_x, busch_y, 2);
 
-			if(GetTile(wand_x, wand_y+1) == 0)
-			SetTile(wand_x, wand_y+1, 2);
+			if(GetTile(busch_x, busch_y+1) == 0)
+			SetTile(busch_x, busch_y+1, 2);
 
-			if(GetTile(wand_x, wand_y-1) == 0)
-			SetTile(wand_x, wand_y-1, 2);
+			if(GetTile(busch_x, busch_y-1) == 0)
+			SetTile(busch_x, busch_y-1, 2);
 
-			if(GetTile(wand_x - 1, wand_y+nachbar) == 0)
-			SetTile(wand_x - 1, wand_y+nachbar, 2);
+			if(GetTile(busch_x - 1, busch_y+nachbar) == 0)
+			SetTile(busch_x - 1, busch_y+nachbar, 2);
 
-			if(GetTile(wand_x - 1, wand_y+nachbar+1) == 0)
-			SetTile(wand_x - 1, wand_y+nachbar+1, 2);
+			if(GetTile(busch_x - 1, busch_y+nachbar+1) == 0)
+			SetTile(busch_x - 1, busch_y+nachbar+1, 2);
 
-			if(GetTile(wand_x + 1, wand_y+nachbar) == 0)
-			SetTile(wand_x + 1, wand_y+nachbar, 2);
+			if(GetTile(busch_x + 1, busch_y+nachbar) == 0)
+			SetTile(busch_x + 1, busch_y+nachbar, 2);
 
-			if(GetTile(wand_x + 1, wand_y+nachbar+1) == 0)
-			SetTile(wand_x + 1, wand_y+nachbar+1, 2);
+			if(GetTile(busch_x + 1, busch_y+nachbar+1) == 0)
+			SetTile(busch_x + 1, busch_y+nachbar+1, 2);
 
 		}
 
